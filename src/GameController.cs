@@ -2,11 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum GAME_MODE
-{
-    Jump,
-    Hangman
-}
 /// <summary>
 /// Singleton set in Awake. Runs the countdown, switches between jump and hangman, and settles win
 /// or lose once per round.
