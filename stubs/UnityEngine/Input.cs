@@ -22,5 +22,15 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => mouseHeld;
 
         public static bool GetMouseButtonUp(int button) => mouseReleased;
+
+        /// <summary>Puts a finger at a screen position for the next frame.</summary>
+        public static void SetTouch(TouchPhase phase, Vector2 position) => touch = new Touch { phase = phase, position = position };
+
+        /// <summary>After a frame a lifted finger is gone and a held one stands still.</summary>
+        internal static void Next()
+        {
+            if (touch?.phase == TouchPhase.Ended) touch = null;
+            else if (touch != null) SetTouch(TouchPhase.Stationary, touch.Value.position);
+        }
     }
 }

@@ -6,27 +6,26 @@ namespace UnityEngine
 {
     public class AudioClip : Object { }
 
-    /// <summary>Plays a clip from Play or PlayOneShot until Stop.</summary>
+    /// <summary>Plays from Play or PlayOneShot, given a clip, until Stop.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool playOnAwake = true;
         public bool loop;
-        internal AudioClip playing;
 
-        public bool isPlaying => playing != null;
+        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            if (clip != null) playing = clip;
+            if (clip != null) isPlaying = true;
         }
 
         public void PlayOneShot(AudioClip oneShot)
         {
-            if (oneShot != null) playing = oneShot;
+            if (oneShot != null) isPlaying = true;
         }
 
-        public void Stop() => playing = null;
+        public void Stop() => isPlaying = false;
 
         internal override void OnActive()
         {
@@ -72,6 +71,8 @@ namespace UnityEngine
         }
 
         public void SetPosition(int index, Vector3 position) => points[index] = position;
+
+        public Vector3 GetPosition(int index) => points[index];
     }
 
     /// <summary>An orthographic camera over a screen of pixelWidth by pixelHeight.</summary>

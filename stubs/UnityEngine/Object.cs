@@ -76,6 +76,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
         /// <summary>The object first, then its active children, depth first.</summary>
         public T GetComponentInChildren<T>() where T : class =>
             GetComponent<T>() ?? transform.children.Where(c => c.gameObject.activeSelf).Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
@@ -141,9 +143,13 @@ namespace UnityEngine
     /// <summary>Keeps its position relative to its parent, so children move with it.</summary>
     public class Transform : Component
     {
-        internal Transform parent;
         internal List<Transform> children = new List<Transform>();
         Vector3 local;
+
+        public Transform parent { get; internal set; }
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
 
         public Vector3 position
         {
