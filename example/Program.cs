@@ -48,12 +48,19 @@ public static class Program
             case "wait" when words.Length == 2:
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
+            case "drag" when words.Length == 3:
+                Drag(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), output);
+                break;
+            case "release":
+                if (Input.touchCount > 0) Input.SetTouch(TouchPhase.Ended, Input.GetTouch(0).position);
+                Engine.Frame();
+                break;
             case "show":
                 output.WriteLine("[" + Engine.scene + "]");
                 foreach (var go in Engine.Objects.Where(o => o.transform.parent == null)) Show(go, "", output);
                 break;
             default:
-                output.WriteLine("commands: click NAME, wait S, show, quit");
+                output.WriteLine("commands: click NAME, drag DX DY, release, wait S, show, quit");
                 break;
         }
         return true;
@@ -75,6 +82,27 @@ public static class Program
         }
         button.onClick.Invoke();
         Engine.Frame();
+    }
+
+    /// <summary>
+    /// Puts a finger on the character and moves it by DX, DY world units over ten frames, holding.
+    /// </summary>
+    static void Drag(float dx, float dy, TextWriter output)
+    {
+        var player = GameObject.Find("PlayerController");
+        if (player == null)
+        {
+            output.WriteLine("no character on the screen");
+            return;
+        }
+        var start = player.transform.position;
+        for (int i = -1; i <= 10; i++)
+        {
+            float part = System.Math.Max(i, 0) / 10f;
+            var finger = Camera.main.WorldToScreenPoint(new Vector3(start.x + dx * part, start.y + dy * part, 0));
+            Input.SetTouch(i < 0 ? TouchPhase.Began : i == 0 ? TouchPhase.Stationary : TouchPhase.Moved, finger);
+            Engine.Frame();
+        }
     }
 
     /// <summary>Prints an active object and its active children, one a line.</summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -13,6 +14,7 @@ public static class Scenes
     {
         Engine.AddScene("Main", BuildMain);
         Engine.AddScene("Loading", BuildLoading);
+        Engine.AddScene("GamePlay", BuildGamePlay);
     }
 
     static void BuildMain()
@@ -61,10 +63,119 @@ public static class Scenes
         Label("LoadingText", Make("Canvas"), "LOADING...");
     }
 
-    static GameObject Make(string name, Transform parent = null, bool active = true)
+    /// <summary>
+    /// The round. The start platform stands at x 0 and the markers put the next platforms 6 to 9
+    /// units apart, 0 to 1.5 units lower: a pull of about (-1, -2.4) reaches the next one.
+    /// </summary>
+    static void BuildGamePlay()
+    {
+        var camera = Make("Main Camera", null, true, new Vector3(4, 1, -10));
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraController>().smoothTimeX = 0.3f;
+        var backgrounds = new List<SpriteRenderer> { Make("Background1").AddComponent<SpriteRenderer>(), Make("Background2").AddComponent<SpriteRenderer>() };
+        var music = Sound(Make("GameMusic"), "game music");
+        music.loop = true;
+
+        var player = Make("PlayerController", null, true, new Vector3(0, 0.75f, 0));
+        player.tag = "Player";
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<BoxCollider2D>();
+        player.AddComponent<Animator>();
+        var playerController = player.AddComponent<PlayerController>();
+        playerController.pulling = Sound(player, "pulling", false);
+        playerController.jump = Sound(player, "jump", false);
+
+        var spawn = Make("SpawnPlatformController").AddComponent<SpawnPlatformController>();
+        spawn.listBoxPf = new List<GameObject> { Platform("StartPlatform", 3), Engine.Prefab(Platform("Platform1", 2.5f)), Engine.Prefab(Platform("Platform2", 3)) };
+        foreach (var (marker, x, y) in new[] { ("ButtonLeftTop", 6f, 0f), ("ButtonLeftBottom", 6f, -1.5f), ("ButtonRightTop", 9f, 0f) })
+            Make(marker, null, true, new Vector3(x, y, 0)).tag = marker;
+
+        var fall = Make("Fall", null, true, new Vector3(50, -10, 0));
+        fall.tag = "Fall";
+        Collider(fall, new Vector2(400, 4), Vector2.zero, true);
+
+        var line = Make("TrajectoryLine");
+        line.AddComponent<LineRenderer>();
+        line.AddComponent<DrawPredictLine>().projectile = playerController;
+
+        var canvas = Make("Canvas");
+        var timer = Label("Timer", canvas, "60");
+        timer.gameObject.AddComponent<TimeAlertSoundCOntroller>().sound = new AudioClip { name = "alert" };
+        var boxes = new[] { "green", "yellow", "red" }.Select(c => Picture("TimeBox" + char.ToUpper(c[0]) + c.Substring(1), canvas, c)).ToArray();
+        var item = Make("HintItem");
+        Collider(item, new Vector2(1, 1), Vector2.zero, true);
+        var items = item.AddComponent<Items>();
+        items.time = timer;
+        items.alphabet = Label("HintLetter", canvas, "").gameObject;
+        items.alphabet.SetActive(false);
+        items.hintSount = Sound(item, "hint", false);
+        spawn.ItemLetter = item;
+
+        var ui = Make("UIController").AddComponent<UIController>();
+        AddButton("Pause", canvas, ui.Pause);
+        ui.PausePanel = Make("PausePanel", canvas.transform);
+        AddButton("Resume", ui.PausePanel, ui.Pause);
+        AddButton("Home", ui.PausePanel, ui.BackToHome);
+
+        var hangmanPanel = Make("HangmanPanel", canvas.transform, false);
+        Sound(hangmanPanel, "hangman music").loop = true;
+        var box = Engine.Prefab(Picture("Box", canvas, "box"));
+        Label("Char", box, "");
+        box.AddComponent<BoxCharScript>();
+        var key = Engine.Prefab(AddButton("Key", canvas));
+        key.GetComponent<Button>().onClick.AddListener(key.AddComponent<CustomKeyboardScript>().CharacterClicked);
+        var hangman = Make("HangmanController").AddComponent<HangmanController>();
+        hangman.boxPf = box.GetComponent<BoxCharScript>();
+        hangman.btnPf = key.GetComponent<CustomKeyboardScript>();
+        for (char c = 'a'; c <= 'z'; c++) hangman.btnSprites.Add(new Sprite { name = "key_" + c });
+        hangman.wrongSound = Sound(hangman.gameObject, "wrong", false);
+        hangman.trueSound = Sound(hangman.gameObject, "right", false);
+        hangman.hangmanText = Label("Category", hangmanPanel, "");
+        hangman.panelWord = Make("WordPanel", hangmanPanel.transform).transform;
+        hangman.panelWord.gameObject.AddComponent<StretchyGridLayoutGroup>();
+        hangman.panelBtn = Make("Keyboard", hangmanPanel.transform).transform;
+        hangman.panelBtn.gameObject.AddComponent<StretchyGridLayoutGroup>();
+        for (int i = 1; i <= 5; i++) hangman.Lifes.Add(Picture("Life" + i, hangmanPanel, "life"));
+
+        var game = Make("GameController").AddComponent<GameController>();
+        game.timeText = timer;
+        (game.TimeBoxGreen, game.TimeBoxYellow, game.TimeBoxRed) = (boxes[0], boxes[1], boxes[2]);
+        game.bgSprite = backgrounds;
+        game.GamePlaySound = music;
+        game.pulling = playerController.pulling;
+        game.panelHangman = hangmanPanel;
+        game.panelWin = Make("WinPanel", canvas.transform, false);
+        game.wordText = Label("Word", game.panelWin, "");
+        for (int i = 1; i <= 3; i++) game.gearList.Add(Picture("Gear" + i, game.panelWin, "gear").GetComponent<Image>());
+        AddButton("Next", game.panelWin, ui.NextStage);
+        game.panelLose = Make("LosePanel", canvas.transform, false);
+        game.wordTextLost = Label("Answer", game.panelLose, "");
+        AddButton("Restart", game.panelLose, ui.Restart);
+    }
+
+    /// <summary>A platform: a solid box with a thin trigger on its top.</summary>
+    static GameObject Platform(string name, float width)
+    {
+        var platform = Make(name);
+        platform.tag = "Platform";
+        platform.AddComponent<PlateFormScript>();
+        Collider(platform, new Vector2(width, 0.5f), Vector2.zero, false);
+        Collider(platform, new Vector2(width, 0.2f), new Vector2(0, 0.3f), true);
+        return platform;
+    }
+
+    static void Collider(GameObject go, Vector2 size, Vector2 offset, bool isTrigger)
+    {
+        var collider = go.AddComponent<BoxCollider2D>();
+        (collider.size, collider.offset, collider.isTrigger) = (size, offset, isTrigger);
+    }
+
+    static GameObject Make(string name, Transform parent = null, bool active = true, Vector3 position = default)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
+        go.transform.position = position;
         go.SetActive(active);
         return go;
     }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -19,6 +21,39 @@ static class Play
             DataManager.SaveData(gears);
         }
         Program.Start();
+    }
+
+    /// <summary>Starts afresh and opens a stage of a topic (as named by its button) through the loading screen.</summary>
+    public static void Round(string topic, int stage, params (int, int, int)[] progress)
+    {
+        Start(progress);
+        Do("click Play", "click " + topic, "click Stage" + stage, "wait 3.1");
+        Assert.Equal("GamePlay", Engine.scene);
+    }
+
+    public static GameObject Player => Object("PlayerController");
+
+    public static List<GameObject> Platforms => Object("SpawnPlatformController").GetComponent<SpawnPlatformController>().tempListBoxPf;
+
+    /// <summary>Puts the character at rest on top of a platform and runs a few frames.</summary>
+    public static void StandOn(GameObject platform)
+    {
+        Player.transform.position = platform.transform.position + new Vector3(0, 0.75f, 0);
+        Player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        Do("wait 0.1");
+    }
+
+    /// <summary>The drag command whose pull lands the character on the platform.</summary>
+    public static string Aim(GameObject platform)
+    {
+        var from = Player.transform.position;
+        float dx = platform.transform.position.x - from.x, dy = platform.transform.position.y + 0.75f - from.y;
+        for (float down = 1; ; down += 0.1f)
+        {
+            float up = 3 * down, flight = (up + MathF.Sqrt(up * up - 2 * 9.81f * dy)) / 9.81f, back = dx / (5 * flight);
+            if (up * up / (2 * 9.81f) >= dy + 1 && back * back + down * down >= 6.3f)
+                return FormattableString.Invariant($"drag {-back} {-down}");
+        }
     }
 
     public static void Do(params string[] commands)

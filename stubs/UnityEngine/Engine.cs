@@ -52,6 +52,7 @@ namespace UnityEngine
         /// <summary>Takes an object and its children out of the scene: a prefab, which never runs.</summary>
         public static GameObject Prefab(GameObject go)
         {
+            go.transform.SetParent(null);
             foreach (var o in Tree(go))
             {
                 objects.Remove(o);
@@ -95,8 +96,8 @@ namespace UnityEngine
         internal static List<Component> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
 
         /// <summary>
-        /// One frame: a pending scene load, Start, a physics step unless time is stopped, Update,
-        /// then the coroutines that are due.
+        /// One frame: a pending scene load, Start, FixedUpdate and a physics step unless time is
+        /// stopped, Update, then the coroutines that are due.
         /// </summary>
         public static void Frame()
         {
@@ -110,6 +111,12 @@ namespace UnityEngine
                     c.started = true;
                     Send(c, "Start");
                 }
+            if (Time.timeScale > 0)
+            {
+                foreach (var c in Live())
+                    if (c.started && c.gameObject.activeInHierarchy) Send(c, "FixedUpdate");
+                Physics2D.Step();
+            }
             foreach (var c in Live())
                 if (c.started && c.gameObject.activeInHierarchy) Send(c, "Update");
             foreach (var co in coroutines.ToList())
@@ -133,6 +140,7 @@ namespace UnityEngine
             pending = null;
             objects.Clear();
             coroutines.Clear();
+            Physics2D.Reset();
             loading = true;
             scenes[scene]();
             loading = false;
