@@ -43,7 +43,13 @@ public static class Program
             case "quit":
                 return false;
             case "click" when words.Length == 2:
-                Click(words[1], output);
+                var named = Engine.Objects.Where(o => o.name == words[1] && o.activeInHierarchy).Select(o => o.GetComponent<Button>());
+                Press(named.FirstOrDefault(b => b != null), words[1], output);
+                break;
+            case "key" when words.Length == 2 && words[1].Length == 1:
+                var letter = char.ToLower(words[1][0]);
+                var key = Engine.Objects.Select(o => o.GetComponent<CustomKeyboardScript>()).FirstOrDefault(k => k != null && k.GetChar() == letter && k.gameObject.activeInHierarchy);
+                Press(key?.GetComponent<Button>(), "key " + words[1], output);
                 break;
             case "wait" when words.Length == 2:
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -60,19 +66,18 @@ public static class Program
                 foreach (var go in Engine.Objects.Where(o => o.transform.parent == null)) Show(go, "", output);
                 break;
             default:
-                output.WriteLine("commands: click NAME, drag DX DY, release, wait S, show, quit");
+                output.WriteLine("commands: click NAME, key L, drag DX DY, release, wait S, show, quit");
                 break;
         }
         return true;
     }
 
-    /// <summary>Presses the active button of that name, then runs a frame.</summary>
-    static void Click(string name, TextWriter output)
+    /// <summary>Presses a button on the screen, then runs a frame.</summary>
+    static void Press(Button button, string name, TextWriter output)
     {
-        var button = Engine.Objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
         if (button == null)
         {
-            output.WriteLine("no button " + name + " on the screen");
+            output.WriteLine("no " + name + " on the screen");
             return;
         }
         if (!button.interactable)

@@ -43,6 +43,24 @@ static class Play
         Do("wait 0.1");
     }
 
+    /// <summary>Stands on each platform in turn, then long enough on the last to open the hangman.</summary>
+    public static void ToHangman()
+    {
+        foreach (var platform in Platforms.Skip(1)) StandOn(platform);
+        Do("wait 1.2");
+        Assert.True(Shown("HangmanPanel"));
+    }
+
+    /// <summary>The letters of the word that are still hidden, each once.</summary>
+    public static string Hidden => string.Concat(HangmanController.Instance.GetWord().Distinct().Where(c => c != HangmanController.Instance.specialChar));
+
+    /// <summary>Presses the keys of the hidden letters and misses the given number of times first.</summary>
+    public static void Solve(int misses = 0)
+    {
+        Do("abcdefghijklmnopqrstuvwxyz".Where(c => !HangmanController.Instance.GetWord().Contains(c)).Take(misses).Select(c => "key " + c).ToArray());
+        Do(Hidden.Select(c => "key " + c).ToArray());
+    }
+
     /// <summary>The drag command whose pull lands the character on the platform.</summary>
     public static string Aim(GameObject platform)
     {
