@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -102,7 +101,7 @@ public static class Scenes
         var canvas = Make("Canvas");
         var timer = Label("Timer", canvas, "60");
         timer.gameObject.AddComponent<TimeAlertSoundCOntroller>().sound = new AudioClip { name = "alert" };
-        var boxes = new[] { "green", "yellow", "red" }.Select(c => Picture("TimeBox" + char.ToUpper(c[0]) + c.Substring(1), canvas, c)).ToArray();
+        var (green, yellow, red) = (Picture("TimeBoxGreen", canvas, "green"), Picture("TimeBoxYellow", canvas, "yellow"), Picture("TimeBoxRed", canvas, "red"));
         var item = Make("HintItem");
         Collider(item, new Vector2(1, 1), Vector2.zero, true);
         var items = item.AddComponent<Items>();
@@ -140,7 +139,7 @@ public static class Scenes
 
         var game = Make("GameController").AddComponent<GameController>();
         game.timeText = timer;
-        (game.TimeBoxGreen, game.TimeBoxYellow, game.TimeBoxRed) = (boxes[0], boxes[1], boxes[2]);
+        (game.TimeBoxGreen, game.TimeBoxYellow, game.TimeBoxRed) = (green, yellow, red);
         game.bgSprite = backgrounds;
         game.GamePlaySound = music;
         game.pulling = playerController.pulling;
