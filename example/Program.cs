@@ -126,7 +126,7 @@ public static class Program
         if (go.GetComponent<Collider2D>() != null || go.GetComponent<Camera>() != null) line += " at " + (Vector2)go.transform.position;
         var lineRenderer = go.GetComponent<LineRenderer>();
         if (lineRenderer?.positionCount > 0) line += " line " + (Vector2)lineRenderer.GetPosition(0) + " to " + (Vector2)lineRenderer.GetPosition(lineRenderer.positionCount - 1);
-        foreach (var source in go.GetComponents<AudioSource>().Where(s => s.isPlaying)) line += " playing=" + source.clip?.name;
+        foreach (var source in go.GetComponents<AudioSource>().Where(s => s.isPlaying)) line += " playing=" + source.clip?.name + (source.voices > 1 ? " x" + source.voices : "");
         output.WriteLine(line);
         for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject, indent + "  ", output);
     }

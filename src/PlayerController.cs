@@ -290,7 +290,7 @@ public class PlayerController : MonoBehaviour
     public void ResetPosition()
     {
         // Only after game over are lives refilled and the player sent back to the level start.
-        if (isGameOver)
+        if (GameController.Instance.isGameOver)
         {
             transform.position = posStart;
             lifes = 3;

@@ -25,10 +25,10 @@ public class TimeAlertSoundCOntroller : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Fires on every frame the text reads 10, so the sound can layer; shown 8 stops it.
-        if(timeText.text == "10")
+        // Starts once while the text reads 10; shown 8 stops it.
+        if(timeText.text == "10" && !source.isPlaying)
         {
-            source.PlayOneShot(sound);
+            source.Play();
         }
         if(timeText.text == "8")
         {

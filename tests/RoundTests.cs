@@ -122,6 +122,7 @@ public class RoundTests
         Play.Do("wait 9.1");
         Assert.Equal("10", Play.Text("Timer"));
         Assert.True(Play.Playing("Timer"));
+        Assert.Equal(1, Play.Object("Timer").GetComponent<AudioSource>().voices);
         Play.Do("wait 1");
         Assert.True(Play.Shown("TimeBoxRed") && !Play.Shown("TimeBoxYellow"));
         Play.Do("wait 10");

@@ -13,19 +13,22 @@ namespace UnityEngine
         public bool playOnAwake = true;
         public bool loop;
 
-        public bool isPlaying { get; private set; }
+        /// <summary>Sounds playing at once (stand-in only): Play starts the clip, each PlayOneShot adds one more.</summary>
+        public int voices { get; private set; }
+
+        public bool isPlaying => voices > 0;
 
         public void Play()
         {
-            if (clip != null) isPlaying = true;
+            if (clip != null) voices = System.Math.Max(voices, 1);
         }
 
         public void PlayOneShot(AudioClip oneShot)
         {
-            if (oneShot != null) isPlaying = true;
+            if (oneShot != null) voices++;
         }
 
-        public void Stop() => isPlaying = false;
+        public void Stop() => voices = 0;
 
         internal override void OnActive()
         {
