@@ -96,7 +96,6 @@ public class GameController : MonoBehaviour
         DataManager.LoadWordData();
         bgSprite[0].sprite = listBgSprite[DataManager.GetCurTopic()];
         bgSprite[1].sprite = listBgSprite[DataManager.GetCurTopic()];
-        var curStageList = DataManager.GetWordListOfStage();
         // The word must be picked before HangmanController.Setup, which reads it through
         // GetCurWord.
         word = DataManager.RandomWord();

@@ -23,8 +23,8 @@ public class LoadingScene : MonoBehaviour
     {
         // WaitForSeconds uses scaled time, so timeScale is restored first.
         Time.timeScale = 1;
-        yield return new WaitForSeconds(3);
-        AsyncOperation asynce = SceneManager.LoadSceneAsync(scene);
+        yield return new WaitForSeconds(endTime);
+        SceneManager.LoadSceneAsync(scene);
         yield return null;
   }
 
