@@ -53,7 +53,7 @@ public static class JsonHelper
 {
     public static T[] FromJson<T>(string json)
     {
-        Wrapper<T> wrapper = UnityEngine.JsonUtility.FromJson<Wrapper<T>>(json);
+        Wrapper<T> wrapper = JsonUtility.FromJson<Wrapper<T>>(json);
         return wrapper.Items;
     }
 
@@ -61,12 +61,12 @@ public static class JsonHelper
     {
         Wrapper<T> wrapper = new Wrapper<T>();
         wrapper.Items = array;
-        return UnityEngine.JsonUtility.ToJson(wrapper);
+        return JsonUtility.ToJson(wrapper);
     }
 
     public static T[] FromInnerJson<T>(string json)
     {
-        InnerWrapper<T> wrapper = UnityEngine.JsonUtility.FromJson<InnerWrapper<T>>(json);
+        InnerWrapper<T> wrapper = JsonUtility.FromJson<InnerWrapper<T>>(json);
         return wrapper.words;
     }
 
@@ -104,7 +104,7 @@ public class DataManager : MonoBehaviour
 
         // FromJson with a Type returns a new object, so its fields are copied into wordsData by
         // reflection.
-        var data = UnityEngine.JsonUtility.FromJson(text, wordsData.GetType());
+        var data = JsonUtility.FromJson(text, wordsData.GetType());
         wordsData.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).ToList().ForEach(f => f.SetValue(wordsData, f.GetValue(data)));
     }
 
@@ -139,7 +139,7 @@ public class DataManager : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("topicData"))
         {
-            playerData = UnityEngine.JsonUtility.FromJson<PlayerData>(PlayerPrefs.GetString("topicData"));
+            playerData = JsonUtility.FromJson<PlayerData>(PlayerPrefs.GetString("topicData"));
         }
         else
         {
@@ -186,7 +186,7 @@ public class DataManager : MonoBehaviour
                 playerData.topicData.Add(topicData);
             }
 
-            PlayerPrefs.SetString("topicData", UnityEngine.JsonUtility.ToJson(playerData));
+            PlayerPrefs.SetString("topicData", JsonUtility.ToJson(playerData));
         }
         else
         {
@@ -197,7 +197,7 @@ public class DataManager : MonoBehaviour
             gearData.gear = gear;
             topicData.gearData.Add(gearData);
             playerData.topicData.Add(topicData);
-            PlayerPrefs.SetString("topicData", UnityEngine.JsonUtility.ToJson(playerData));
+            PlayerPrefs.SetString("topicData", JsonUtility.ToJson(playerData));
         }
     }
 

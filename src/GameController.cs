@@ -198,7 +198,7 @@ public class GameController : MonoBehaviour
         // Lights the first gear images, so gearList needs at least 3 entries.
         for(var i = 0; i < gear; i++)
         {
-            gearList[i].color = new Color(1, 1, 1, 1);
+            gearList[i].color = Color.white;
         }
         panelHangman.GetComponent<AudioSource>().Stop();
         panelWin.SetActive(true);

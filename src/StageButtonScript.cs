@@ -7,14 +7,14 @@ using UnityEngine.UI;
 /// </summary>
 public class StageButtonScript : MonoBehaviour
 {
-    public List<UnityEngine.UI.Image> gearList;
+    public List<Image> gearList;
 
     public int num;
     public void Setup(int _num)
     {
         num = _num;
         // Displays stages counting from 1.
-        GetComponentInChildren<UnityEngine.UI.Text>().text = (num+1).ToString();
+        GetComponentInChildren<Text>().text = (num+1).ToString();
     }
 
     public void ShowGear(int n)
@@ -22,7 +22,7 @@ public class StageButtonScript : MonoBehaviour
         // n must not exceed gearList.Count or indexing throws.
         for(int i = 0; i < n; i++)
         {
-            gearList[i].color = new Color(1.0f, 1.0f, 1.0f, 1);
+            gearList[i].color = Color.white;
         }
     }
 

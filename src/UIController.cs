@@ -69,11 +69,11 @@ public class UIController : MonoBehaviour
             // Every stage except the first starts locked; saved gear data unlocks the rest.
             if (i > 0)
             {
-                stageButton[i].GetComponent<UnityEngine.UI.Button>().interactable = false;
+                stageButton[i].GetComponent<Button>().interactable = false;
                 
             }else
             {
-                stageButton[i].GetComponent<UnityEngine.UI.Button>().interactable = true;
+                stageButton[i].GetComponent<Button>().interactable = true;
             }
             stageButton[i].ClearGear();
         }
@@ -164,10 +164,10 @@ public class UIController : MonoBehaviour
                     int gear = playerDataObj.topicData[i].gearData[j].gear;
                     // Any stage with saved gears is playable, and stage 0's record also unlocks
                     // stage 1.
-                    stageButton[stage_id].GetComponent<UnityEngine.UI.Button>().interactable = true;
+                    stageButton[stage_id].GetComponent<Button>().interactable = true;
                     if(stage_id < 1)
                     {
-                        stageButton[stage_id + 1].GetComponent<UnityEngine.UI.Button>().interactable = true;
+                        stageButton[stage_id + 1].GetComponent<Button>().interactable = true;
                     }
                     stageButton[stage_id].GetComponent<StageButtonScript>().ShowGear(gear);
                 }
