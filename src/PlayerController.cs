@@ -122,7 +122,7 @@ public class PlayerController : MonoBehaviour
                 // the inner x test below can then never hold.
                 bool checkD = false;
 
-                checkD = touchList[0].x < touchList[touchList.Count - 1].x ? true : false;
+                checkD = touchList[0].x < touchList[touchList.Count - 1].x;
                 if (checkD)
                 {
                     // Drags shorter than 2.5 world units leave the target at zero, giving a jump
@@ -210,7 +210,7 @@ public class PlayerController : MonoBehaviour
 
                     bool checkD = false;
                     // Only a pull back to the left is accepted, launching the player to the right.
-                    checkD = touchList[0].x > touchList[touchList.Count - 1].x ? true : false;
+                    checkD = touchList[0].x > touchList[touchList.Count - 1].x;
                     if (checkD)
                     {
                         if (Vector2.Distance(touchList[0], touchList[touchList.Count - 1]) >= 2.5f)
